@@ -78,6 +78,14 @@ namespace Soneta.Business
         public ActionTarget Target { get; set; }
         public ActionIcon Icon { get; set; }
     }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class WorkerAttribute : Attribute
+    {
+        public WorkerAttribute(Type workerType, Type dataType) { WorkerType = workerType; DataType = dataType; }
+        public Type WorkerType { get; }
+        public Type DataType { get; }
+    }
 }
 
 namespace Soneta.Business.App

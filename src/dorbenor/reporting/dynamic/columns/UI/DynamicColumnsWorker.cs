@@ -6,6 +6,8 @@ using Soneta.Place;
 using Soneta.Tools;
 using Soneta.Types;
 
+[assembly: Worker(typeof(dorbenor.reporting.dynamic.columns.UI.DynamicColumnsWorker), typeof(dorbenor.reporting.dynamic.columns.DynamicCols))]
+
 namespace dorbenor.reporting.dynamic.columns.UI
 {
     class DynamicColumnsWorker

@@ -1,0 +1,52 @@
+// Does the host's part and no more: finds the worker through its registration, checks its Params
+// as the host's form does and calls its action.
+using System;
+using System.Linq;
+using System.Reflection;
+using dorbenor.reporting.dynamic.columns;
+using Soneta.Business;
+using Soneta.Business.UI;
+using Soneta.Place;
+
+namespace Example
+{
+    public static class Host
+    {
+        public static void Main(string[] args)
+        {
+            var session = new Session();
+            try
+            {
+                Console.WriteLine(Act(session, "DynamicColumns", args[0], args.Skip(1).ToArray()));
+            }
+            catch (ArgumentException e)
+            {
+                Console.WriteLine(e.Message);
+                Environment.ExitCode = 1;
+            }
+        }
+
+        // Returns what the action returns, or null where it is not offered.
+        public static object Act(Session session, string page, string category, string[] names)
+        {
+            var worker = typeof(DynamicColumn).Assembly.GetCustomAttributes<WorkerAttribute>().First(w => w.DataType == typeof(DynamicCols)).WorkerType;
+            if (!(bool)worker.GetMethod("IsVisibleAction").Invoke(null, new object[] { new UILocation { PageXmlName = page } }))
+                return null;
+            var context = worker.GetProperty("Params");
+            var parameters = Activator.CreateInstance(context.PropertyType, new Context(session));
+            context.PropertyType.GetProperty("Category").SetValue(parameters, category);
+            context.PropertyType.GetProperty("Definicje").SetValue(parameters, names.Select(n => new DefinicjaElementu { Nazwa = n }).ToArray());
+            foreach (var property in context.PropertyType.GetProperties())
+            {
+                var value = property.GetValue(parameters);
+                if (property.IsDefined(typeof(RequiredAttribute)) && (value == null || "".Equals(value) || (value as Array)?.Length == 0))
+                    throw new ArgumentException("Pole wymagane: " + property.Name);
+                if (value is string text && text.Length > property.GetCustomAttribute<MaxLengthAttribute>()?.Length)
+                    throw new ArgumentException("Za długi tekst: " + property.Name);
+            }
+            var instance = Activator.CreateInstance(worker);
+            context.SetValue(instance, parameters);
+            return worker.GetMethods().Single(m => m.IsDefined(typeof(ActionAttribute))).Invoke(instance, null);
+        }
+    }
+}
