@@ -1,10 +1,13 @@
 // Does the host's part and no more: finds the worker through its registration, checks its Params
-// as the host's form does and calls its action.
+// as the host's form does and calls its action; then adds a group and its links as the host's lists
+// do, and stores code through the extenders as a user types it into the code editor.
 using System;
 using System.Linq;
 using System.Reflection;
 using dorbenor.reporting.dynamic.columns;
+using dorbenor.reporting.dynamic.columns.UI.Extender;
 using Soneta.Business;
+using Soneta.Business.Compiler;
 using Soneta.Business.UI;
 using Soneta.Place;
 
@@ -18,6 +21,7 @@ namespace Example
             try
             {
                 Console.WriteLine(Act(session, "DynamicColumns", args[0], args.Skip(1).ToArray()));
+                Edit(session, args[0]);
             }
             catch (ArgumentException e)
             {
@@ -47,6 +51,21 @@ namespace Example
             var instance = Activator.CreateInstance(worker);
             context.SetValue(instance, parameters);
             return worker.GetMethods().Single(m => m.IsDefined(typeof(ActionAttribute))).Invoke(instance, null);
+        }
+
+        public static void Edit(Session session, string category)
+        {
+            var columns = session.Rows.OfType<DynamicColumn>().ToList();
+            var group = session.AddRow(new ColumnGroup { Name = category });
+            new ColumnGroupExtender { Row = group }.Code = new CodeEditorSource(group, "", "class %Name% { }");
+            foreach (var column in columns)
+            {
+                var link = session.AddRow(new ColumnGroupLink { DynamicColumn = column, ColumnGroup = group });
+                new DynamicColumnExtender { Row = column }.Code = new CodeEditorSource(column, "", "decimal %Name%() => 0;");
+                new ColumnGroupLinkExtender { Row = link }.CaptionCode = new CodeEditorSource(link, "", "\"%Group%: %Name%\"");
+                Console.WriteLine(column.Name + ": " + column.Code + " " + link.CaptionCode);
+            }
+            Console.WriteLine(group.Name + ": " + group.Code);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using dorbenor.reporting.dynamic.columns;
+using dorbenor.reporting.dynamic.columns.UI.Extender;
 using Example;
 using Soneta.Business;
 using Xunit;
@@ -28,5 +29,19 @@ public class HostTests
         Assert.Null(Host.Act(session, "Other", "Płace", new[] { "Premia" }));
         Assert.Empty(session.Rows);
         Assert.Equal("Dodano elementów: 1", Host.Act(session, "DynamicColumns", new string('x', 25), new[] { "Premia" }));
+    }
+
+    [Fact]
+    public void EditorsStoreAndShowCodeWithIdentifiers()
+    {
+        var session = new Session();
+        Host.Act(session, "DynamicColumns", "2026 Płace", new[] { "Płaca zasadnicza" });
+        Host.Edit(session, "2026 Płace");
+        var column = session.Rows.OfType<DynamicColumn>().Single();
+        var group = session.Rows.OfType<ColumnGroup>().Single();
+        var link = session.Rows.OfType<ColumnGroupLink>().Single();
+        var code = new[] { "decimal DynamicColumn1() => 0;", "class ColumnGroup2 { }", "\"_2026_Płace: Płaca_zasadnicza\"" };
+        Assert.Equal(code, new[] { column.Code, group.Code, link.CaptionCode });
+        Assert.Equal(code, new[] { new DynamicColumnExtender { Row = column }.Code.Code, new ColumnGroupExtender { Row = group }.Code.Code, new ColumnGroupLinkExtender { Row = link }.CaptionCode.Code });
     }
 }
