@@ -36,11 +36,12 @@ namespace Example
             var worker = typeof(DynamicColumn).Assembly.GetCustomAttributes<WorkerAttribute>().First(w => w.DataType == typeof(DynamicCols)).WorkerType;
             if (!(bool)worker.GetMethod("IsVisibleAction").Invoke(null, new object[] { new UILocation { PageXmlName = page } }))
                 return null;
-            var context = worker.GetProperty("Params");
-            var parameters = Activator.CreateInstance(context.PropertyType, new Context(session));
-            context.PropertyType.GetProperty("Category").SetValue(parameters, category);
-            context.PropertyType.GetProperty("Definicje").SetValue(parameters, names.Select(n => new DefinicjaElementu { Nazwa = n }).ToArray());
-            foreach (var property in context.PropertyType.GetProperties())
+            var paramsProperty = worker.GetProperty("Params");
+            var paramsType = paramsProperty.PropertyType;
+            var parameters = Activator.CreateInstance(paramsType, new Context(session));
+            paramsType.GetProperty("Category").SetValue(parameters, category);
+            paramsType.GetProperty("Definicje").SetValue(parameters, names.Select(n => new DefinicjaElementu { Nazwa = n }).ToArray());
+            foreach (var property in paramsType.GetProperties())
             {
                 var value = property.GetValue(parameters);
                 if (property.IsDefined(typeof(RequiredAttribute)) && (value == null || "".Equals(value) || (value as Array)?.Length == 0))
@@ -49,7 +50,7 @@ namespace Example
                     throw new ArgumentException("Za długi tekst: " + property.Name);
             }
             var instance = Activator.CreateInstance(worker);
-            context.SetValue(instance, parameters);
+            paramsProperty.SetValue(instance, parameters);
             return worker.GetMethods().Single(m => m.IsDefined(typeof(ActionAttribute))).Invoke(instance, null);
         }
 
