@@ -13,7 +13,7 @@ namespace dorbenor.reporting.dynamic.columns.UI
     class DynamicColumnsWorker
     {
         [Context]
-        public DynamicColumnsWorker.QueryDefinicjeElementowParams Params { get; set; }
+        public QueryDefinicjeElementowParams Params { get; set; }
 
         [Action("Dodaj z elementów...",
                 Target = ActionTarget.ToolbarWithText,
