@@ -4,7 +4,6 @@ using Soneta.Core;
 using Soneta.Tools;
 using Soneta.Business.UI;
 using Soneta.Types;
-using System.Runtime.CompilerServices;
 
 namespace dorbenor.reporting.dynamic.columns.UI.Extender
 {
