@@ -23,7 +23,7 @@ namespace dorbenor.reporting.dynamic.columns.UI
             // Existing columns are looked up by name and category, so rerunning the action skips
             // element definitions already added to this category.
             var module = DynamicColumnsModule.GetInstance(this.Params);
-            var i = 0;
+            var added = 0;
             foreach (var definicja in this.Params.Definicje)
             {
                 if (module.DynamicCols.ByNameCategory[definicja.Nazwa, Params.Category] == null)
@@ -43,10 +43,10 @@ namespace dorbenor.reporting.dynamic.columns.UI
                     }
                     // Counts only new columns; duplicates are skipped silently, so zero means
                     // nothing was added.
-                    ++i;
+                    ++added;
                 }
             }
-            return "Dodano elementów: " + i.ToString();
+            return "Dodano elementów: " + added.ToString();
         }
 
         /// <summary>
